@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Completes the level once the stone trigger calls reach the number of child stones, then points
+/// the level arrow here each frame.
+/// </summary>
+public class TaskLevel3 : MonoBehaviour
+{
+    #region Private Callbacks
+
+    private StoneScript[] _stones;  //Stones Script
+    private int _count;             //Maintain Count
+
+    #endregion
+
+    #region Public Callbacks
+
+    public UnityEvent LevelCompleteEffect; //Unity Event Associated
+
+    #endregion
+
+    private LevelScript _level;
+
+    #region System Defined Methods
+
+    void Awake()
+    {
+        // Needs a parent holding a LevelScript; Update dereferences _level every frame.
+        _level = transform.parent.GetComponent<LevelScript>();
+        _stones = GetComponentsInChildren<StoneScript>(); //Fetch List Of Stones Attach To Task Level 3
+        for (int _i = 0; _i < _stones.Length; _i++) //Iterate Stones List
+        {
+            _stones[_i].Delegate_Function += InCrementCount; //Subscribe For Event
+        }
+    }
+
+    #endregion
+
+    #region Helper Functions
+
+    void InCrementCount() //Helper To Subscriber
+    {
+        _count++; //Increment Count
+        Debug.Log("Count: " + _count);
+        // Every call at or past the stone count schedules another one-second invoke, so
+        // LevelCompleteEffect can fire more than once.
+        if(_count >= _stones.Length) //If Count is Greater or Equal To Length
+        {
+            // Invoke looks the method up by name, so renaming InvokeFunction without updating this
+            // string breaks completion.
+            Invoke("InvokeFunction", 1.0f); //Invoke Function After One Second
+        }
+    }
+
+    void InvokeFunction()
+    {
+        LevelCompleteEffect.Invoke(); //Call Unity Event
+        this.gameObject.SetActive(false);   //Deactivate This Game Object
+    }
+
+    #endregion
+
+    void Update()
+    {
+        _level.Arrow.LookAt(transform);
+    }
+}
