@@ -69,7 +69,7 @@ namespace UnityEngine
             Dictionary<string, object> values = new Dictionary<string, object>();
             foreach (string[] line in File.Exists(FilePath) ? File.ReadLines(FilePath).Select(l => l.Split('\t')) : Enumerable.Empty<string[]>())
             {
-                values[line[0]] = line[1] == "int" ? int.Parse(line[2], CultureInfo.InvariantCulture) : float.Parse(line[2], CultureInfo.InvariantCulture);
+                values[line[0]] = line[1] == "int" ? (object)int.Parse(line[2], CultureInfo.InvariantCulture) : float.Parse(line[2], CultureInfo.InvariantCulture);
             }
             return values;
         }
