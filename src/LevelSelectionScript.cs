@@ -157,9 +157,9 @@ public class LevelSelectionScript : MonoBehaviour
             {
                 ButtonParents[i].SetActive(true);
 
-                // This is the furthest unlocked level: play is enabled and neither the video nor
-                // the lock overlay shows.
-                if (_index == (_rewardedVideo - 1) && (_index == (_locked - 2)))
+                // Any unlocked level, up to the furthest one: play is enabled and neither the video
+                // nor the lock overlay shows.
+                if (_index <= (_rewardedVideo - 1) && (_index <= (_locked - 2)))
                 {
                     this.Next.interactable = true;
                    

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 
 [Serializable]
 public class VideoNotAvailable
@@ -47,9 +48,15 @@ public class LevelSelectionUIManager : MonoBehaviour
 
     void Start()
     {
+        AddListenerRewardedVideo();
+        VNAvailable.OkButton.onClick.AddListener(VideoNotAvailableOk);
+        LSelection.Back.onClick.AddListener(BacktoMainMenu);
+        SetLockedImageByIndex(_lockedLevel);
+        SetRewardedVideobyIndex(_rewardedVideo);
     }
     private void BacktoMainMenu()
     {
+        SceneManager.LoadScene("MainMenu");
     }
 
     private void AddListenerRewardedVideo()
