@@ -237,6 +237,7 @@ public static class Scenes
                 for (int k = 0; k < 3; k++)
                 {
                     PipeScript pipe = Add<PipeScript>(name + "/Pipe" + k, pipes.gameObject);
+                    At(pipe.gameObject, 10 * index + 5 * k, 0, 20);
                     pipe.MatchingTag = "Claw";
                     pipe.ActiveObject = Part("PipeLaid" + k, false);
                     pipe.DeactivateObject = Part("PipeMark" + k);
@@ -275,7 +276,7 @@ public static class Scenes
                 {
                     Add<StoneScript>(name + "/Stone" + k, heap).gameObject.AddComponent<BoxCollider>().tag = "RemoveStones";
                 }
-                clean.ParkingPointer = Part("ParkingPointer", false);
+                clean.ParkingPointer = At(Part("ParkingPointer", false), 10 * index, 0, -20).gameObject;
                 clean.Stones = Part("StonesPile", false);
                 Part("Remover").AddComponent<DisableStoneScript>();
                 break;
