@@ -29,7 +29,7 @@ public static class Host
 
     /// <summary>
     /// Runs one command. A click, slide, touch or send is followed by one frame, as input is taken
-    /// within a frame.
+    /// within a frame, and by one more where that frame loaded a scene, so that its Start has run.
     /// </summary>
     public static void Execute(string line)
     {
@@ -47,32 +47,44 @@ public static class Host
         {
             case "click":
                 Button button = Find<Button>(words[1]);
-                if (button != null && !button.interactable)
+                if (button == null)
+                {
+                    return;
+                }
+                if (!button.interactable)
                 {
                     Console.WriteLine(words[1] + " is not interactable");
+                    return;
                 }
-                else
-                {
-                    button?.onClick.Invoke();
-                }
+                button.onClick.Invoke();
                 break;
             case "slide":
                 Slider slider = Find<Slider>(words[1]);
-                if (slider != null)
+                if (slider == null)
                 {
-                    slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
+                    return;
                 }
+                slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
                 break;
             case "touch":
                 Transform trigger = Find<Transform>(words[1]);
                 Collider other = Find<Collider>(words[2]);
-                if (trigger != null && other != null && (trigger.GetComponent<Collider>()?.enabled ?? true))
+                if (trigger == null || other == null)
+                {
+                    return;
+                }
+                if (trigger.GetComponent<Collider>()?.enabled ?? true)
                 {
                     trigger.gameObject.SendMessage("OnTriggerEnter", other);
                 }
                 break;
             case "send":
-                Find<Transform>(words[1])?.gameObject.SendMessage(words[2]);
+                Transform receiver = Find<Transform>(words[1]);
+                if (receiver == null)
+                {
+                    return;
+                }
+                receiver.gameObject.SendMessage(words[2]);
                 break;
             case "wait":
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -81,7 +93,12 @@ public static class Host
                 Show();
                 return;
         }
+        string scene = Engine.SceneName;
         Engine.Frame();
+        if (Engine.SceneName != scene)
+        {
+            Engine.Frame();
+        }
     }
 
     /// <summary>
