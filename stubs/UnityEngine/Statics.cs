@@ -42,7 +42,7 @@ namespace UnityEngine
     /// </summary>
     public static class PlayerPrefs
     {
-        public static string FilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "UnityStandIn", "PlayerPrefs.txt");
+        public static string FilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "UnityStandIn", "PlayerPrefs.txt");
 
         private static Dictionary<string, object> _values;
 
