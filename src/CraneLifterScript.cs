@@ -13,6 +13,10 @@ public class CraneLifterScript : MonoBehaviour
         Magnet.onValueChanged.AddListener(OnValueChangeMagnet);
         _targetMagnet = Magnet.value;
     }
+    private void OnDisable()
+    {
+        Magnet.onValueChanged.RemoveListener(OnValueChangeMagnet);
+    }
     void OnValueChangeMagnet(float _value)
     {
         _targetMagnet = _value;

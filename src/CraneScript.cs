@@ -32,20 +32,38 @@ public class CraneScript : MonoBehaviour
     void ActivateControls()
     {
         // The two flags are always opposite. The first OnEnable call leaves drive mode on and
-        // hides the crane controls.
+        // hides the crane controls; each mode shows only its own controls.
         _driveControl = !_driveControl;
         _craneControl = !_driveControl;
         CraneControls.gameObject.SetActive(_craneControl ? true : false);
+        DrivingControls.SetActive(_driveControl);
 
         Drive.GetComponent<Image>().sprite = _driveControl ? PressedDrive : NormalDrive;
         Crane.GetComponent<Image>().sprite = _craneControl ? PressedCrane : NormalCrane;
 
     }
+    /// <summary>
+    /// Each button switches only into its own mode; pressing the active one leaves it.
+    /// </summary>
+    void DrivePressed()
+    {
+        if (!_driveControl)
+        {
+            ActivateControls();
+        }
+    }
+    void CranePressed()
+    {
+        if (!_craneControl)
+        {
+            ActivateControls();
+        }
+    }
     private void OnEnable()
     {
         ActivateControls();
-        Drive.onClick.AddListener(ActivateControls);
-        Crane.onClick.AddListener(ActivateControls);
+        Drive.onClick.AddListener(DrivePressed);
+        Crane.onClick.AddListener(CranePressed);
 
         TopSlider.onValueChanged.AddListener(TopValueChanged);
         ArmSlider.onValueChanged.AddListener(ArmValueChange);
@@ -117,5 +135,12 @@ public class CraneScript : MonoBehaviour
     }
     private void OnDisable()
     {
+        Drive.onClick.RemoveListener(DrivePressed);
+        Crane.onClick.RemoveListener(CranePressed);
+
+        TopSlider.onValueChanged.RemoveListener(TopValueChanged);
+        ArmSlider.onValueChanged.RemoveListener(ArmValueChange);
+        ForeArmSlider.onValueChanged.RemoveListener(ForeArmValueChange);
+        BucketSlider.onValueChanged.RemoveListener(BucketValueChange);
     }
 }

@@ -353,10 +353,10 @@ public class GamePlayUIManager : MonoBehaviour
         }
         else
         {
-            // The typed buffer is cleared so a later objective does not add onto the old text;
-            // _wordCount is not reset here.
+            // The typed buffer and index are cleared so a later objective is typed from its start.
             _objective = string.Empty;
             _tempString = string.Empty;
+            _wordCount = 0;
             OGame.Ok.gameObject.SetActive(true);
             StopCoroutine(AddTextCoroutine());
         }

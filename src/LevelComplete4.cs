@@ -14,8 +14,7 @@ public class LevelComplete4 : MonoBehaviour
     public string Tag;
 
     /// <summary>
-    /// Any collider that enters disables this trigger, even one without the matching tag, so only
-    /// the first contact counts.
+    /// The first collider with the matching tag disables this trigger, so only its contact counts.
     /// </summary>
     private void OnTriggerEnter(Collider _collider)
     {
@@ -23,10 +22,10 @@ public class LevelComplete4 : MonoBehaviour
         {
            
             Invoke("InvokeFunction", 1);
-        }
 
-         GetComponent<BoxCollider>().enabled = false;
-        StonesDummy.SetActive(false);
+            GetComponent<BoxCollider>().enabled = false;
+            StonesDummy.SetActive(false);
+        }
 
 
     }

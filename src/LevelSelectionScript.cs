@@ -101,6 +101,15 @@ public class LevelSelectionScript : MonoBehaviour
     }
     void OnDisable()
     {
+        // The listeners OnEnable adds go with it, so enabling again does not add them twice.
+        Right.onClick.RemoveListener(NextFunction);
+        Left.onClick.RemoveListener(PreviousFunction);
+        Next.onClick.RemoveListener(LoadLoading);
+        Back.onClick.RemoveListener(BacktoMainMenu);
+        for (int i = 0; i < RewardedVideo.Length; i++)
+        {
+            RewardedVideo[i].onClick.RemoveListener(WatchRewardedVideo);
+        }
         UnRegisterRewardCallBack();
     }
     void UnRegisterRewardCallBack()

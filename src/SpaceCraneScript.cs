@@ -51,10 +51,9 @@ public class SpaceCraneScript : MonoBehaviour
         // _driveControl starts false, so this first toggle opens in drive mode with the crane
         // panel hidden.
         ActivateControls();
-        // Both buttons call the same toggle, so pressing the button of the mode that is already
-        // active switches modes anyway.
-        Drive.onClick.AddListener(ActivateControls); //Subscribe For Event Listener
-        Crane.onClick.AddListener(ActivateControls); //Subscribe For Event Listener
+        // Each button switches only into its own mode; pressing the active one leaves it.
+        Drive.onClick.AddListener(DrivePressed); //Subscribe For Event Listener
+        Crane.onClick.AddListener(CranePressed); //Subscribe For Event Listener
     }
 
     #endregion
@@ -65,10 +64,19 @@ public class SpaceCraneScript : MonoBehaviour
     {
         _driveControl = !_driveControl; //Toggle
         _craneControl = !_driveControl; //Toggle
-        // Only CraneControls is toggled; DrivingControls is not touched here.
+        // Each mode shows only its own controls.
         if (_craneControl) { CraneControls.gameObject.SetActive(true); } else { CraneControls.gameObject.SetActive(false); } //Controls UI Ternary State
+        DrivingControls.SetActive(_driveControl); //Controls UI State
         Drive.GetComponent<Image>().sprite = _driveControl ? PressedDrive : NormalDrive; //States
         Crane.GetComponent<Image>().sprite = _craneControl ? PressedCrane : NormalCrane; //States
+    }
+    void DrivePressed()
+    {
+        if (!_driveControl) { ActivateControls(); } //Only Switch Into Drive Mode
+    }
+    void CranePressed()
+    {
+        if (!_craneControl) { ActivateControls(); } //Only Switch Into Crane Mode
     }
 
     #endregion

@@ -5,9 +5,11 @@ public class StoneScript : MonoBehaviour
     #region Member Variables
 
     /// <summary>
-    /// Fires on every trigger entry by any collider; no tag is checked.
+    /// Fires on the first trigger entry by any collider; no tag is checked.
     /// </summary>
     public System.Action Delegate_Function; //Notify Event to Subscriber On Boolean Change
+
+    private bool _reported; //Maintains Whether This Stone Has Notified
 
     #endregion
 
@@ -15,10 +17,10 @@ public class StoneScript : MonoBehaviour
 
     private void OnTriggerEnter(Collider _collider)
     {
-        // Each stone can call more than once, e.g. when it leaves and re-enters, so one stone can
-        // raise the count several times.
-        if (Delegate_Function != null)  //If There is an Action State associated with
+        // Each stone calls once, so leaving and re-entering does not raise the count again.
+        if (Delegate_Function != null && !_reported)  //If There is an Action State associated with
         {
+            _reported = true;
             Delegate_Function(); //Call The Subscribers
         }
     }

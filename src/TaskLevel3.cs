@@ -44,9 +44,8 @@ public class TaskLevel3 : MonoBehaviour
     {
         _count++; //Increment Count
         Debug.Log("Count: " + _count);
-        // Every call at or past the stone count schedules another one-second invoke, so
-        // LevelCompleteEffect can fire more than once.
-        if(_count >= _stones.Length) //If Count is Greater or Equal To Length
+        // Only the call that reaches the stone count schedules the one-second invoke.
+        if(_count == _stones.Length) //If Count is Equal To Length
         {
             // Invoke looks the method up by name, so renaming InvokeFunction without updating this
             // string breaks completion.

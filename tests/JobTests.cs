@@ -114,6 +114,11 @@ public class JobTests : GameTest
         Assert.Equal(0, GameManager.Level);
 
         Open("LevelSelection");
+        GameObject selection = Get<Transform>("LevelSelection").gameObject;
+        selection.SetActive(false);
+        selection.SetActive(true);
+        Play("click Right");
+        Assert.True(Shown("Levels[1]"));
         Play("click Back");
         Assert.Equal("MainMenu", Engine.SceneName);
     }
@@ -203,6 +208,9 @@ public class JobTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("01 : 57", TextOf("GPlay.Timer"));
         Assert.True(Shown("ControlPanels[0]") && !Shown("ControlPanels[3]"));
+        Get<GamePlayUIManager>("UManager").SetObjective("Lay the pipes.");
+        Play("wait 1");
+        Assert.Equal("Lay the pipes.", TextOf("OGame.ObjectiveText"));
     }
 
     [Fact]
@@ -275,7 +283,9 @@ public class JobTests : GameTest
     public void J12_StoneTasks()
     {
         StartLevel(1);
-        Play("touch Level1/Stone0 Vehicles[1]", "touch Level1/Stone1 Vehicles[1]", "touch Level1/Stone2 Vehicles[1]", "wait 0.9");
+        Play("touch Level1/Stone0 Vehicles[1]", "touch Level1/Stone0 Vehicles[1]", "touch Level1/Stone0 Vehicles[1]", "wait 1.1");
+        Assert.False(Shown("Level1/CameraEnd"));
+        Play("touch Level1/Stone1 Vehicles[1]", "touch Level1/Stone2 Vehicles[1]", "wait 0.9");
         Assert.False(Shown("Level1/CameraEnd"));
         Play("wait 0.2");
         Assert.True(Shown("Level1/CameraEnd") && !Shown("Level1/Stones"));
@@ -288,7 +298,8 @@ public class JobTests : GameTest
         AssertPointsAt("Level4/Arrow", "Level4/ParkingPointer");
 
         StartLevel(3);
-        Play("touch Level3/DumpZone Vehicles[0]");
+        new GameObject("Ground").AddComponent<BoxCollider>();
+        Play("touch Level3/DumpZone Ground", "touch Level3/DumpZone Vehicles[0]");
         Assert.False(Get<BoxCollider>("Level3/DumpZone").enabled || Shown("Level3/StonesDummy"));
         Play("wait 1.1");
         Assert.True(Get<Rigidbody>("Vehicles[0]").isKinematic && Get<Animator>("Level3/DumpAnimation").enabled);
@@ -399,9 +410,14 @@ public class JobTests : GameTest
         AssertNear(Quaternion.Euler(30, 0, 0), Get<Transform>("Arm").localRotation);
 
         StartLevel(2);
-        Assert.False(Shown("CraneControls"));
+        Assert.True(Shown("DrivingControls") && !Shown("CraneControls"));
+        Play("click Drive");
+        Assert.True(Shown("DrivingControls") && !Shown("CraneControls"));
+        GameObject crane = Get<Transform>("Vehicles[2]").gameObject;
+        crane.SetActive(false);
+        crane.SetActive(true);
         Play("click Crane");
-        Assert.True(Shown("CraneControls"));
+        Assert.True(Shown("CraneControls") && !Shown("DrivingControls"));
         Assert.Equal(("NormalDrive", "PressedCrane"), (Get<Image>("Drive").sprite.name, Get<Image>("Crane").sprite.name));
         Play("slide TopSlider 1", "send Vehicles[2] PointerUpFunction");
         Assert.Equal(0, Get<Slider>("TopSlider").value);
@@ -411,7 +427,8 @@ public class JobTests : GameTest
         Assert.False(Shown("CraneControls"));
 
         StartLevel(5);
-        Play("click Crane", "slide ForeArmSlider 20", "wait 8");
+        Play("click Crane", "click Crane", "slide ForeArmSlider 20", "wait 8");
+        Assert.True(Shown("CraneControls") && !Shown("DrivingControls"));
         AssertNear(Quaternion.Euler(20, 0, 0), Get<Transform>("ForeArm").localRotation);
 
         StartLevel(6);
