@@ -411,8 +411,6 @@ public class JobTests : GameTest
 
         StartLevel(2);
         Assert.True(Shown("DrivingControls") && !Shown("CraneControls"));
-        Play("click Drive");
-        Assert.True(Shown("DrivingControls") && !Shown("CraneControls"));
         GameObject crane = Get<Transform>("Vehicles[2]").gameObject;
         crane.SetActive(false);
         crane.SetActive(true);
@@ -427,7 +425,7 @@ public class JobTests : GameTest
         Assert.False(Shown("CraneControls"));
 
         StartLevel(5);
-        Play("click Crane", "click Crane", "slide ForeArmSlider 20", "wait 8");
+        Play("click Crane", "slide ForeArmSlider 20", "wait 8");
         Assert.True(Shown("CraneControls") && !Shown("DrivingControls"));
         AssertNear(Quaternion.Euler(20, 0, 0), Get<Transform>("ForeArm").localRotation);
 
