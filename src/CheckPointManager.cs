@@ -60,7 +60,7 @@ public class CheckPointManager : MonoBehaviour
             // The last ring is hidden and unhooked here because SetActiveRing is skipped.
             _currentCheckPoint.gameObject.SetActive(false);
             _currentCheckPoint.CheckPointActivate -= ActivateCheckPoint;
-            Invoke("InvokeFunction", 2f);
+            Invoke("RaiseLevelCompleteEffect", 2f);
             return;
            
         }
@@ -69,7 +69,7 @@ public class CheckPointManager : MonoBehaviour
 
     }
 
-    void InvokeFunction()
+    void RaiseLevelCompleteEffect()
     {
 
         if (LevelCompleteEffect != null)

@@ -8,20 +8,20 @@ public class EndEffectScript : MonoBehaviour
     {
         _count = 0;
 
-        Invoke("InvokeFunction", 1f);
+        Invoke("ShowNextObject", 1f);
     }
     /// <summary>
     /// Shows Objects one by one, the first after 1s and then one every 0.5s. Four objects are all
     /// shown by 2.5s.
     /// </summary>
-    void InvokeFunction()
+    void ShowNextObject()
     {
         
         if (_count < Objects.Length)
         {
             Objects[_count].SetActive(true);
             _count +=1;
-            Invoke("InvokeFunction", .5f);
+            Invoke("ShowNextObject", .5f);
         }
         else
         {

@@ -22,23 +22,23 @@ public class LerpCameraEffectsLoading : MonoBehaviour
         _lerp = true;
         TargetTransform = LerpTargets[_index];
 
-        Invoke("InvokeFunction",3);
+        Invoke("NextLerpTarget",3);
     }
 
-    private void InvokeFunction()
+    private void NextLerpTarget()
     {
         // After the last target it wraps round to index 0.
         if (_index > LerpTargets.Length - 2)
         {
             _index = 0;
             TargetTransform = LerpTargets[_index];
-            Invoke("InvokeFunction", 3);
+            Invoke("NextLerpTarget", 3);
         }
         else
         {
             _index++;
             TargetTransform = LerpTargets[_index];
-            Invoke("InvokeFunction", 3);
+            Invoke("NextLerpTarget", 3);
         }
     }
 

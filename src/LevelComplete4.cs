@@ -21,7 +21,7 @@ public class LevelComplete4 : MonoBehaviour
         if (_collider.CompareTag(Tag))
         {
            
-            Invoke("InvokeFunction", 1);
+            Invoke("CompleteLevel", 1);
 
             GetComponent<BoxCollider>().enabled = false;
             StonesDummy.SetActive(false);
@@ -33,7 +33,7 @@ public class LevelComplete4 : MonoBehaviour
     /// <summary>
     /// Freezes the vehicle, plays the stone animation and then reports that the level is complete.
     /// </summary>
-    private void InvokeFunction()
+    private void CompleteLevel()
     {
         Vehicle.GetComponent<Rigidbody>().isKinematic = true;
         Animation.enabled = true;

@@ -36,11 +36,11 @@ public class LoadGamePlay : MonoBehaviour
         // that point.
         if(_scene.progress > 0.85f&&!_check)
         {
-            InvokeFunction();
+            ShowSkip();
         }
     }
 
-    private void InvokeFunction()
+    private void ShowSkip()
     {
         if(!_check)
         {

@@ -72,7 +72,7 @@ public class PipeManager : MonoBehaviour
 
             // The one-second delay lets the last pipe's trigger finish before the completion
             // effect runs.
-            Invoke("InvokeFunction", 1);
+            Invoke("RaiseLevelCompleteEffect", 1);
 
             return;
         }
@@ -85,7 +85,7 @@ public class PipeManager : MonoBehaviour
 
     }
 
-    void InvokeFunction()
+    void RaiseLevelCompleteEffect()
     {
         if (LevelCompleteEffect != null)
             LevelCompleteEffect.Invoke();

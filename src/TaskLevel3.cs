@@ -47,13 +47,13 @@ public class TaskLevel3 : MonoBehaviour
         // Only the call that reaches the stone count schedules the one-second invoke.
         if(_count == _stones.Length) //If Count is Equal To Length
         {
-            // Invoke looks the method up by name, so renaming InvokeFunction without updating this
+            // Invoke looks the method up by name, so renaming CompleteTask without updating this
             // string breaks completion.
-            Invoke("InvokeFunction", 1.0f); //Invoke Function After One Second
+            Invoke("CompleteTask", 1.0f); //Complete Task After One Second
         }
     }
 
-    void InvokeFunction()
+    void CompleteTask()
     {
         LevelCompleteEffect.Invoke(); //Call Unity Event
         this.gameObject.SetActive(false);   //Deactivate This Game Object
