@@ -16,12 +16,12 @@ public class CleanStoneScript : MonoBehaviour
         _target = transform;   
         foreach (StoneScript _stone in _stones)
         {
-            _stone.Delegate_Function += IncrementFunction;
+            _stone.StoneTriggered += IncrementCount;
 
         }
 
     }
-    void IncrementFunction()
+    void IncrementCount()
     {
         _count += 1;
         // The stage ends once all but ten stones are reported. With 40 stones, the 30th report

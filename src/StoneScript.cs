@@ -7,7 +7,7 @@ public class StoneScript : MonoBehaviour
     /// <summary>
     /// Fires on the first trigger entry by any collider; no tag is checked.
     /// </summary>
-    public System.Action Delegate_Function; //Notify Event to Subscriber On Boolean Change
+    public System.Action StoneTriggered; //Notify Event to Subscriber On Boolean Change
 
     private bool _reported; //Maintains Whether This Stone Has Notified
 
@@ -18,10 +18,10 @@ public class StoneScript : MonoBehaviour
     private void OnTriggerEnter(Collider _collider)
     {
         // Each stone calls once, so leaving and re-entering does not raise the count again.
-        if (Delegate_Function != null && !_reported)  //If There is an Action State associated with
+        if (StoneTriggered != null && !_reported)  //If There is an Action State associated with
         {
             _reported = true;
-            Delegate_Function(); //Call The Subscribers
+            StoneTriggered(); //Call The Subscribers
         }
     }
 

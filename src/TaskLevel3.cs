@@ -32,7 +32,7 @@ public class TaskLevel3 : MonoBehaviour
         _stones = GetComponentsInChildren<StoneScript>(); //Fetch List Of Stones Attach To Task Level 3
         for (int _i = 0; _i < _stones.Length; _i++) //Iterate Stones List
         {
-            _stones[_i].Delegate_Function += InCrementCount; //Subscribe For Event
+            _stones[_i].StoneTriggered += IncrementCount; //Subscribe For Event
         }
     }
 
@@ -40,7 +40,7 @@ public class TaskLevel3 : MonoBehaviour
 
     #region Helper Functions
 
-    void InCrementCount() //Helper To Subscriber
+    void IncrementCount() //Helper To Subscriber
     {
         _count++; //Increment Count
         Debug.Log("Count: " + _count);
