@@ -32,13 +32,13 @@ public class CameraManagerScript : MonoBehaviour
         EffectCamera.transform.position = _selectedLevel.StartPosition.position;
 
 
-        Invoke("CameraeffectCoroutine", 0.1f);
+        Invoke("StartEffectCountdown", 0.1f);
     }
     private void Start()
     {
 
     }
-    void CameraeffectCoroutine()
+    void StartEffectCountdown()
     {
         // Counts down once a second. With StartEffectTime 3, calls at 0.1s, 1.1s, 2.1s and 3.1s
         // reach -1 and switch to the main camera.
@@ -55,11 +55,11 @@ public class CameraManagerScript : MonoBehaviour
         }
         else
         {
-            Invoke("CameraeffectCoroutine", 1f);
+            Invoke("StartEffectCountdown", 1f);
         }
         Debug.Log("Calling Coroutine StartingEffect " + _effectTime);
     }
-    void EndEffectCoroutine()
+    void EndEffectCountdown()
     {
 
         // Decrements the level's own EndEffectTime, so the time used stays spent on that
@@ -84,7 +84,7 @@ public class CameraManagerScript : MonoBehaviour
         EffectCamera.enabled = true;
         _selectedLevel.EndPosition.gameObject.SetActive(true);
         ActiveEndEffect = true;
-        InvokeRepeating("EndEffectCoroutine", 1, 1);
+        InvokeRepeating("EndEffectCountdown", 1, 1);
 
 
 

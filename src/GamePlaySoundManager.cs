@@ -55,14 +55,14 @@ public class GamePlaySoundManager : MonoBehaviour
         Sound.value = _value;
         // The selected vehicle component is enabled only above 0.4 sound volume. At 0.4 or below
         // it is switched off.
-        if (_value > .4 && LManager.ReturnSelectedVehicle())
+        if (_value > .4 && LManager.ReturnSelectedVehicleAudio())
         {
-            LManager.ReturnSelectedVehicle().enabled = true;
+            LManager.ReturnSelectedVehicleAudio().enabled = true;
         }
         else
         {
-            if (LManager.ReturnSelectedVehicle())
-                LManager.ReturnSelectedVehicle().enabled = false;
+            if (LManager.ReturnSelectedVehicleAudio())
+                LManager.ReturnSelectedVehicleAudio().enabled = false;
         }
         foreach (AudioSource _audioSource in AudioSources)
         {
@@ -121,18 +121,18 @@ public class GamePlaySoundManager : MonoBehaviour
     {
         // GamePlaySource is muted so the one-shot clip on ExtraSource plays alone.
         GamePlaySource.mute = true;
-        if (LManager.ReturnSelectedVehicle())
+        if (LManager.ReturnSelectedVehicleAudio())
         {
-            LManager.ReturnSelectedVehicle().enabled = false;
+            LManager.ReturnSelectedVehicleAudio().enabled = false;
         }
             ExtraSource.PlayOneShot(LevelComplete);
     }
     public void LevelFailedMusic()
     {
         GamePlaySource.mute = true;
-        if(LManager.ReturnSelectedVehicle())
+        if(LManager.ReturnSelectedVehicleAudio())
         {
-            LManager.ReturnSelectedVehicle().enabled = false;
+            LManager.ReturnSelectedVehicleAudio().enabled = false;
         }
         ExtraSource.PlayOneShot(LevelFailed);
 
@@ -144,7 +144,7 @@ public class GamePlaySoundManager : MonoBehaviour
     }
     public void PauseGame()
     {
-      LManager.ReturnSelectedVehicle().enabled = false;
+      LManager.ReturnSelectedVehicleAudio().enabled = false;
         if (GamePlaySource)
         {
             GamePlaySource.Pause();
@@ -156,7 +156,7 @@ public class GamePlaySoundManager : MonoBehaviour
         // OnValueChangeSound.
         if (PlayerPrefs.GetFloat("Sound") > .4)
         {
-            LManager.ReturnSelectedVehicle().enabled = true;
+            LManager.ReturnSelectedVehicleAudio().enabled = true;
         }
         GamePlaySource.Play();
     }

@@ -89,7 +89,7 @@ public class LevelManager : MonoBehaviour
         }
     }
 
-    public EVP.VehicleAudio ReturnSelectedVehicle()
+    public EVP.VehicleAudio ReturnSelectedVehicleAudio()
     {
         if (_selectedVehicle.GetComponent<EVP.VehicleAudio>())
             return _selectedVehicle.GetComponent<EVP.VehicleAudio>();

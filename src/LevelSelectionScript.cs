@@ -239,7 +239,7 @@ public class LevelSelectionScript : MonoBehaviour
         ActivatebyIndex(_count);
     }
 
-    void DeletePrefabs()
+    void DeletePlayerPrefs()
     {
         PlayerPrefs.DeleteAll();
     }
