@@ -11,7 +11,7 @@ public class ActivatePipe : MonoBehaviour
     {
         if(_collider.CompareTag("HoldingPipe"))
         {
-            ActivatePipeObject.gameObject.SetActive(true);
+            ActivatePipeObject.SetActive(true);
             _collider.gameObject.SetActive(false);
             this.gameObject.SetActive(false);
         }

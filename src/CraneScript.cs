@@ -35,7 +35,7 @@ public class CraneScript : MonoBehaviour
         // hides the crane controls; each mode shows only its own controls.
         _driveControl = !_driveControl;
         _craneControl = !_driveControl;
-        CraneControls.gameObject.SetActive(_craneControl ? true : false);
+        CraneControls.SetActive(_craneControl);
         DrivingControls.SetActive(_driveControl);
 
         Drive.GetComponent<Image>().sprite = _driveControl ? PressedDrive : NormalDrive;

@@ -178,8 +178,8 @@ public class GamePlayUIManager : MonoBehaviour
     /// </summary>
     private void PrintTime(Text _text, int _time)
     {
-        string _minute = ((int)Mathf.Round(_time) / 60).ToString("00");
-        string _seconds = ((Mathf.Round(_time) % 60)).ToString("00");
+        string _minute = (_time / 60).ToString("00");
+        string _seconds = (_time % 60).ToString("00");
         _text.text = _minute + " : " + _seconds;
     }
 

@@ -19,7 +19,7 @@ public class LoadingUIManager : MonoBehaviour {
 
     }
 
-    System.Collections.IEnumerator LoadingBar()
+    IEnumerator LoadingBar()
     {
 
         LoadingFill.fillAmount = _scene.progress;

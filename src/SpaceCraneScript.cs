@@ -65,7 +65,7 @@ public class SpaceCraneScript : MonoBehaviour
         _driveControl = !_driveControl; //Toggle
         _craneControl = !_driveControl; //Toggle
         // Each mode shows only its own controls.
-        if (_craneControl) { CraneControls.gameObject.SetActive(true); } else { CraneControls.gameObject.SetActive(false); } //Controls UI Ternary State
+        CraneControls.SetActive(_craneControl); //Controls UI State
         DrivingControls.SetActive(_driveControl); //Controls UI State
         Drive.GetComponent<Image>().sprite = _driveControl ? PressedDrive : NormalDrive; //States
         Crane.GetComponent<Image>().sprite = _craneControl ? PressedCrane : NormalCrane; //States

@@ -35,7 +35,7 @@ namespace Unity.IO.Compression
         {
             ///---Get length to write
             int length = 0;
-            if ((input != null))
+            if (input != null)
             {
                 // Leaves room for the header and length fields; e.g. 1000 free bytes with 3
                 // buffered bits gives at most 992 bytes of data.
