@@ -21,7 +21,7 @@ public class DeflateTests
     }
 
     [Fact]
-    public void J18_StoredBlockReadsBackAndTakesWhatFits()
+    public void StoredBlockReadsBackAndTakesWhatFits()
     {
         (DeflateInput input, OutputBuffer output, byte[] block) = Block(300, 400, true);
         MemoryStream inflated = new MemoryStream();

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, where a fault would not show in the job's own test.
+/// The rules the features rest on, where a fault would not show in the feature's own test.
 /// </summary>
 public class RuleTests : GameTest
 {

@@ -4,14 +4,14 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/JOBS.md, played through the host's scenes as the player would.
+/// One test a feature of the game, played through the host's scenes as the player would.
 /// </summary>
-public class JobTests : GameTest
+public class FeatureTests : GameTest
 {
     private const string RateAddress = "[url] https://play.google.com/store/apps/details?id=com.example.construction";
 
     [Fact]
-    public void J1_MainMenu()
+    public void MainMenu()
     {
         Open("MainMenu");
         Assert.Contains("[ad] banner 0", Output);
@@ -50,7 +50,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J2_Volumes()
+    public void Volumes()
     {
         Open("MainMenu");
         Assert.Equal(1f, PlayerPrefs.GetFloat("Sound"));
@@ -76,7 +76,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J3_CrossPromotionIcons()
+    public void CrossPromotionIcons()
     {
         Open("MainMenu");
         Play("click MMenu.Exit");
@@ -96,7 +96,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J4_LevelSelection()
+    public void LevelSelection()
     {
         Open("MainMenu");
         PlayerPrefs.SetFloat("Level1", 125.6f);
@@ -124,7 +124,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J5_UnlockByVideo()
+    public void UnlockByVideo()
     {
         Open("MainMenu");
         Play("click MMenu.Play", "click Right", "click RewardedVideo[1]");
@@ -134,7 +134,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J6_LevelGrid()
+    public void LevelGrid()
     {
         PlayerPrefs.SetInt("RewardedVideo", 3);
         PlayerPrefs.SetInt("Locked", 4);
@@ -153,7 +153,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J7_Loading()
+    public void Loading()
     {
         Open("MainMenu");
         Play("click MMenu.Play", "click Next");
@@ -183,7 +183,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J8_LevelStart()
+    public void LevelStart()
     {
         Open("MainMenu");
         GameManager.Level = 1;
@@ -214,7 +214,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J9_CameraShots()
+    public void CameraShots()
     {
         Open("MainMenu");
         Open("GamePlay");
@@ -243,7 +243,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_CheckpointTask()
+    public void CheckpointTask()
     {
         StartLevel(0);
         Assert.True(Shown("Level0/Ring0") && !Shown("Level0/Ring1") && !Shown("Level0/Ring2"));
@@ -259,7 +259,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_PipeTask()
+    public void PipeTask()
     {
         StartLevel(2);
         Assert.True(Shown("Level2/Pipe0") && !Shown("Level2/Pipe1"));
@@ -280,7 +280,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_StoneTasks()
+    public void StoneTasks()
     {
         StartLevel(1);
         Play("touch Level1/Stone0 Vehicles[1]", "touch Level1/Stone0 Vehicles[1]", "touch Level1/Stone0 Vehicles[1]", "wait 1.1");
@@ -327,7 +327,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_LevelEnd()
+    public void LevelEnd()
     {
         StartLevel(0);
         PassRings(0);
@@ -353,7 +353,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_Pause()
+    public void Pause()
     {
         StartLevel(0);
         AudioSource music = Get<AudioSource>("Music");
@@ -378,7 +378,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_TimesUp()
+    public void TimesUp()
     {
         StartLevel(0);
         Play("send VManager ForwardPressed", "wait 119");
@@ -396,7 +396,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_VehicleControls()
+    public void VehicleControls()
     {
         StartLevel(1);
         VManagerScript input = Get<VManagerScript>("VManager");
@@ -435,7 +435,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_Props()
+    public void Props()
     {
         StartLevel(5);
         Assert.True(Shown("Level5/Prop0") && Shown("Level5/Prop1") && Shown("Level5/SolarPanel1") && !Shown("Level5/SolarFrame"));
